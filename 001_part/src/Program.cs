@@ -7,11 +7,11 @@ class Program
             // GetDirectoryName returns null for a root or empty path; the fallback keeps the
             // concatenation below from producing a bare relative path starting with a backslash.
             string folderPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) ?? "";
-            string JalnoRex = "\\JalnoRex\\JalnoRex.exe";
+            string TalroNix = "\\TalroNix\\TalroNix.exe";
 
-            System.Console.WriteLine($"Open app JalnoRex, path: {folderPath}");
+            System.Console.WriteLine($"Open app TalroNix, path: {folderPath}");
 
-            System.Diagnostics.Process.Start(folderPath + JalnoRex);
+            System.Diagnostics.Process.Start(folderPath + TalroNix);
         } 
         catch (System.Exception e)
         {

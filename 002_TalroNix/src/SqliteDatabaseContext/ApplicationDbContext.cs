@@ -1,5 +1,5 @@
 using TalroNix.Entities;
-using TalroNix.Utils.Constants;
+using static TalroNix.Utils.Constants;
 using Microsoft.EntityFrameworkCore;
 using SQLite;
 
@@ -21,12 +21,10 @@ public class ApplicationDbContext : DbContext
     /// <summary>
     /// Crée la table des serveurs dans la database SQLite.
     /// </summary>
-    public static async void GenerateSqliteDatabase()
+    public static async Task GenerateSqliteDatabase()
     {
         var asyncConnection = new SQLiteAsyncConnection(DbConstants.DATABASE_PATH);
 
-        // The caller cannot await this async void method, so the table may not exist yet when it
-        // returns.
         await asyncConnection.CreateTableAsync<Server>();
     }
 

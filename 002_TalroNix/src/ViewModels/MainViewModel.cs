@@ -37,7 +37,7 @@ namespace TalroNix.ViewModels
                     Server = listInDB[0];
                     // A stored row without a backup URL or colour gets the backup defaults and a
                     // microphone level of 0.8, and is written back.
-                    if (string.IsNullOrEmpty(Server.UrlBk) || string.IsNullOrEmpty(Server.ColorServer))
+                    if (string.IsNullOrEmpty(Server.UrlBk) || string.IsNullOrEmpty(Server.ColorServerBk))
                     {
                         Server.MicVolume = 0.8f;
                         Server.UrlBk = "https://meeting2.example/";

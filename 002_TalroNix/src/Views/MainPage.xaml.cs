@@ -1,14 +1,11 @@
 using TalroNix.Models;
-using TalroNix.Tools;
 using TalroNix.ViewModels;
 
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
-using Microsoft.UI;
 using Microsoft.UI.Windowing;
-using Microsoft.UI.Xaml;
 
 namespace TalroNix.Views;
 

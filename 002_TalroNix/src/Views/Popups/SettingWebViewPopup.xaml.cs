@@ -38,5 +38,6 @@ public partial class SettingWebViewPopup : ContentView
 
     private async Task ScrollToStartView()
     {
+        await this.scrollViewSetting.ScrollToAsync(0, 0, true);
     }
 }

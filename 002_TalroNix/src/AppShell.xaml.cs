@@ -1,0 +1,9 @@
+namespace TalroNix;
+
+public partial class AppShell : Shell
+{
+    public AppShell()
+    {
+        InitializeComponent();
+    }
+}
