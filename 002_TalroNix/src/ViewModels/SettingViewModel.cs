@@ -83,6 +83,7 @@ namespace TalroNix.ViewModels
 
         async partial void OnRunServerBkChanged(bool value)
         {
+            // Taken from the server when the popup opens: nothing to save or send then.
             if (serverModel.RunOnBK == value)
             {
                 return;
