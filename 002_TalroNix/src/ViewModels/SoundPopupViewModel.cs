@@ -71,7 +71,7 @@ namespace TalroNix.ViewModels
         public void GetAudioDeviceOnWindow()
         {
             AudioDeviceName = Preferences.Default.Get("PREF_SPEAKER_DEVICE_NAME", string.Empty);
-            var enumerator = new MMDeviceEnumerator();
+            using var enumerator = new MMDeviceEnumerator();
             
             // The default endpoint is taken first so it is used when no name is stored or nothing
             // matches.
@@ -107,7 +107,7 @@ namespace TalroNix.ViewModels
             var micName = Preferences.Default.Get("PREF_MICROHONE_DEVICE_NAME", string.Empty);
             try
             {
-                var enumerator = new MMDeviceEnumerator();
+                using var enumerator = new MMDeviceEnumerator();
                 microphoneDevice = enumerator.GetDefaultAudioEndpoint(DataFlow.Capture, Role.Console);
                 var micDevices = enumerator.EnumerateAudioEndPoints(DataFlow.Capture, DeviceState.Active);
 
@@ -206,12 +206,11 @@ namespace TalroNix.ViewModels
                 // never writes a level.
                 if (ShowMicrophoneDevice)
                 {
-                    var task = new Task(async () =>
+                    var task = Task.Run(async () =>
                     {
                         serverModel.MicVolume = VolumeMicrophone / 100f;
                         await _serverService.UpdateServer(serverModel);
                     });
-                    task.Start();
                     task.Wait();
                 }
             }
