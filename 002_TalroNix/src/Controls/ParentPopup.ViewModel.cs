@@ -13,11 +13,13 @@ namespace TalroNix.Controls
             InitializeComponent();
             // The values are set on the view model, so the XAML bindings size the frame and place
             // the content.
-            BindingContext = new ParentPopupViewModel();
-            ((ParentPopupViewModel)BindingContext).PopupContent = popupContent;
-            ((ParentPopupViewModel)BindingContext).Height = height;
-            ((ParentPopupViewModel)BindingContext).Width = width;
-            ((ParentPopupViewModel)BindingContext).CanDismissByTapping = canDismissByTapping;
+            BindingContext = new ParentPopupViewModel()
+            {
+                PopupContent = popupContent,
+                Height = height,
+                Width = width,
+                CanDismissByTapping = canDismissByTapping,
+            };
 
             parentPopup.Closed += ParentPopup_Closed;
         }
