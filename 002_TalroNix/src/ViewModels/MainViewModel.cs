@@ -29,7 +29,7 @@ namespace TalroNix.ViewModels
         {
             _serverService = service;
             IsSettingShow = false;
-            Task taskX = Task.Run(async () =>
+            Task task = Task.Run(async () =>
             {
                 List<ServerModel> listInDB = await _serverService.GetListServers();
                 if (listInDB.Count > 0)
@@ -81,19 +81,18 @@ namespace TalroNix.ViewModels
             });
             // Blocks the constructor until settings are loaded, so Init always sees a non-null
             // Server.
-            taskX.Wait();
+            task.Wait();
         }
 
         public void Init(MauiWinUIWindow window)
         {
             // Shows only one tab, always bound to the first stored server.
-            var WebViewContentx = new WebViewTab()
+            WebViewContent = new WebViewTab()
             {
                 index = 0,
                 serverId = Server.Id,
                 content = new WebViewContent(Server, _serverService, window),
             };
-            WebViewContent = WebViewContentx;
         }
     }
 }
