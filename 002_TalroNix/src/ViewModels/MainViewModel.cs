@@ -1,6 +1,7 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using TalroNix.Models;
 using TalroNix.Services;
+using TalroNix.Utils;
 using TalroNix.Views;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -40,8 +41,8 @@ namespace TalroNix.ViewModels
                     if (string.IsNullOrEmpty(Server.UrlBk) || string.IsNullOrEmpty(Server.ColorServerBk))
                     {
                         Server.MicVolume = 0.8f;
-                        Server.UrlBk = "https://meeting2.example/";
-                        Server.ColorServerBk = "#FF9933";
+                        Server.UrlBk = Constants.DefaultServer.URL_BACKUP;
+                        Server.ColorServerBk = Constants.DefaultServer.COLOR_BACKUP;
                         await _serverService.UpdateServer(Server);
                     }
                 }
@@ -51,14 +52,14 @@ namespace TalroNix.ViewModels
                     Server = new ServerModel()
                     {
                         Id = 1,
-                        Name = "VALLETIA Meeting",
-                        Url = "https://meeting.example/",
-                        ZoomText = 100,
+                        Name = Constants.DefaultServer.NAME,
+                        Url = Constants.DefaultServer.URL,
+                        ZoomText = Constants.DefaultServer.ZOOM_TEXT,
                         MicVolume = 0.8f,
-                        ColorServer = "#1876CF",
+                        ColorServer = Constants.DefaultServer.COLOR,
                         ViewDate = DateTime.Now,
-                        UrlBk = "https://meeting2.example/",
-                        ColorServerBk = "#FF9933",
+                        UrlBk = Constants.DefaultServer.URL_BACKUP,
+                        ColorServerBk = Constants.DefaultServer.COLOR_BACKUP,
                         RunOnBK = false
                     };
                     await _serverService.AddServer(Server);
