@@ -89,10 +89,7 @@ namespace TalroNix.Utils
         public const string QUERY_MEETING = "querymeeting";
         public const string KEY_MEETING = "/html5client/";
         public const string DOT = ".";
-        /// <summary>
-        /// Holds a space followed by a dash, unlike DASH.
-        /// </summary>
-        public const string SPACE = " -";
+        public const string SPACE_DASH = " -";
         public const string DASH = "-";
         /// <summary>
         /// Preference keys equal their own names, so renaming a constant changes the stored key and

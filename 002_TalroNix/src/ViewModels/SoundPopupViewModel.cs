@@ -70,7 +70,7 @@ namespace TalroNix.ViewModels
 
         public void GetAudioDeviceOnWindow()
         {
-            AudioDeviceName = Preferences.Default.Get("PREF_SPEAKER_DEVICE_NAME", string.Empty);
+            AudioDeviceName = Preferences.Default.Get(Constants.PREF_SPEAKER_DEVICE_NAME, string.Empty);
             using var enumerator = new MMDeviceEnumerator();
             
             // The default endpoint is taken first so it is used when no name is stored or nothing
@@ -104,7 +104,7 @@ namespace TalroNix.ViewModels
 
         public void GetMicrophoneDeviceOnWindow()
         {
-            var micName = Preferences.Default.Get("PREF_MICROHONE_DEVICE_NAME", string.Empty);
+            var micName = Preferences.Default.Get(Constants.PREF_MICROHONE_DEVICE_NAME, string.Empty);
             try
             {
                 using var enumerator = new MMDeviceEnumerator();
@@ -155,13 +155,13 @@ namespace TalroNix.ViewModels
         {
             // Keeps only the text after the first hyphen and drops dots, so "Output - Desk Set."
             // becomes "Desk Set".
-            if (deviceName.Contains(" -"))
+            if (deviceName.Contains(Constants.SPACE_DASH))
             {
-                var firstIndex = deviceName.IndexOf("-");
+                var firstIndex = deviceName.IndexOf(Constants.DASH);
                 deviceName = deviceName.Substring(firstIndex + 1);
             }
 
-            deviceName = deviceName.Replace(".", "").Trim();
+            deviceName = deviceName.Replace(Constants.DOT, "").Trim();
             return deviceName;
         }
 
