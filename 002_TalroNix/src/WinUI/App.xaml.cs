@@ -67,9 +67,9 @@ public partial class App : MauiWinUIApplication
     }
     private void ExecuteDownloadedFile(string filePath)
     {
-        Process Process = Process.Start(filePath);
+        Process process = Process.Start(filePath);
         // Blocks until the installer exits, so the reopen message only shows after installation.
-        Process.WaitForExit();
+        process.WaitForExit();
     }
 
 }
