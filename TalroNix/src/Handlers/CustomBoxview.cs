@@ -53,11 +53,9 @@ public class CustomBoxview : BoxView
         {
             // ZoomBox is read only here, so the colour is recomputed only when ZoomText changes.
             // Changing ZoomBox alone leaves the current colour as it is.
-            var boxZoom = customBoxview.ZoomBox;
-
             // Strictly greater: with ZoomText 1.2 and ZoomBox 1.0 the box turns white, while equal
             // values such as 1.0 and 1.0 keep it blue.
-            if (customBoxview.ZoomText > boxZoom)
+            if (customBoxview.ZoomText > customBoxview.ZoomBox)
                 customBoxview.Color = Colors.White;
             else
                 customBoxview.Color = Color.FromArgb("#2196F3");
