@@ -22,8 +22,8 @@ namespace TalroNix.Services.Impl
 
         public async Task<int> AddServer(ServerModel server)
         {
-            var serverEntities = _mapper.Map<Server>(server);
-            _dbContext.Servers.Add(serverEntities);
+            var serverEntity = _mapper.Map<Server>(server);
+            _dbContext.Servers.Add(serverEntity);
             // Returns the number of rows written.
             return await _dbContext.SaveChangesAsync();
         }
